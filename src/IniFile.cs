@@ -177,7 +177,7 @@ public class IniFile
 						// キー名と値を取得
 						KeyValue kv = GetKeyValue(line);
 						// キーに値を代入
-						this.m_hash[ section ][ kv.keyName ] = kv.valueString;
+						this.SetString( section, kv.keyName, kv.valueString );
 					}
 				}
 			}
