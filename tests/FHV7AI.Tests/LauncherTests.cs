@@ -87,15 +87,18 @@ public class LauncherTests : IDisposable
 		Model model = this.NewModel( a );
 
 		Assert.True( model.SelectedSimulator.SupportCompareTool );
-		Assert.True( model.RunSimulator() );
-		Assert.True( model.RunRemoteTool() );
-		Assert.True( model.RunCompareTool() );
 		string log = Path.Combine( a, "simulator.log" );
-		for ( int i = 0; i < 300 && ( ! File.Exists( log ) || File.ReadAllLines( log ).Length < 3 ); ++i )
+		var runs = new Func<bool>[] { model.RunSimulator, model.RunRemoteTool, model.RunCompareTool };
+		for ( int run = 0; run < runs.Length; ++run )
 		{
-			Thread.Sleep( 100 );
+			// 代替プログラムが同時にログへ追記しないよう、一つずつ終わりを待つ。
+			Assert.True( runs[ run ]() );
+			for ( int i = 0; i < 300 && ( ! File.Exists( log ) || File.ReadAllLines( log ).Length <= run ); ++i )
+			{
+				Thread.Sleep( 100 );
+			}
 		}
-		Assert.Equal( new[] { "CentralizedManager.exe " + a, "FZ-CoreRA.exe " + a, "FZ-RemoteOperator.exe " + a }, File.ReadAllLines( log ).OrderBy( l => l ) );
+		Assert.Equal( new[] { "FZ-CoreRA.exe " + a, "FZ-RemoteOperator.exe " + a, "CentralizedManager.exe " + a }, File.ReadAllLines( log ) );
 
 		model.SelectedSimulator = model.InstalledVersions.Single( v => v.DirectoryPath == b );
 		Assert.False( model.SelectedSimulator.SupportCompareTool );
