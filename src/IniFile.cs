@@ -106,6 +106,10 @@ public class IniFile
 			// Access 2u is GENERIC_WRITE with no sharing. FileMode.Create truncates an existing
 			// file. The write-through flag makes each write reach the disk before returning.
 			proc = CreateFile( this.m_filePath, 2u, 0, IntPtr.Zero, FileMode.Create, FILE_FLAG_WRITE_THROUGH, IntPtr.Zero );
+			if ( proc == INVALID_HANDLE_VALUE ) {
+				// Locked, read-only or an unreachable folder: nothing is written.
+				return false;
+			}
 
 			byte[] buffer;
 			uint   wrote = 0;
@@ -139,7 +143,7 @@ public class IniFile
 			// checked.
 			ret = false;
 		} finally {
-			if ( proc != IntPtr.Zero ) {
+			if ( ( proc != IntPtr.Zero ) && ( proc != INVALID_HANDLE_VALUE ) ) {
 				CloseHandle( proc );
 			}
 		}
@@ -258,4 +262,5 @@ public class IniFile
 	private string							 m_filePath;
 	private Dictionary<string, Dictionary<string, string>> m_hash;
 	private const uint						 FILE_FLAG_WRITE_THROUGH = 0x80000000;
+	private static readonly IntPtr			 INVALID_HANDLE_VALUE = new IntPtr( -1 );
 }

@@ -39,8 +39,8 @@ namespace FHV7AI_Simulator
             if (!string.IsNullOrEmpty(an.CultureName) && an.CultureName != "neutral")
             {
                 // Satellite assemblies are looked up in a per-culture subfolder, e.g.
-                // AddFiles\de-DE\Name.resources.dll.
-                var resPath = Path.Combine(libsDir, an.CultureName, an.Name + ".resources.dll");
+                // AddFiles\de-DE\Name.resources.dll; the requested name already ends in ".resources".
+                var resPath = Path.Combine(libsDir, an.CultureName, an.Name + ".dll");
                 if (File.Exists(resPath))
                     return Assembly.LoadFrom(resPath);
             }

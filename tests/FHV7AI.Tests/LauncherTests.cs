@@ -173,7 +173,7 @@ public class LauncherTests : IDisposable
 	}
 
 	[Fact]
-	public void IniFile_ReadsKeysBeforeTheFirstSectionAndFallsBackOnNonNumbers()
+	public void IniFile_ReadsKeysBeforeTheFirstSectionFallsBackOnNonNumbersAndReportsAFailedFlush()
 	{
 		string path = Path.Combine( this.m_root, "test.ini" );
 		File.WriteAllText( path, "top=1\r\n[s]\r\nnumber=42\r\ntext=abc\r\n" );
@@ -181,6 +181,7 @@ public class LauncherTests : IDisposable
 		Assert.Equal( "1", file.GetString( "", "top", "" ) );
 		Assert.Equal( 42, file.GetInt( "s", "number", 0 ) );
 		Assert.Equal( 7, file.GetInt( "s", "text", 7 ) );
+		Assert.False( new IniFile( Path.Combine( path, "unwritable.ini" ) ).Flush() );
 	}
 
 	[Fact]

@@ -123,6 +123,23 @@ public class SimulatorTests : IDisposable
 	}
 
 	[Fact]
+	public void Start_ResolvesSatelliteAssembliesFromAddFiles()
+	{
+		string addFiles = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "AddFiles" );
+		Directory.CreateDirectory( Path.Combine( addFiles, "de-DE" ) );
+		File.Copy( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "simulator.exe" ), Path.Combine( addFiles, "de-DE", "simulator.resources.dll" ) );
+		MethodInfo resolve = typeof( Mainform ).Assembly.GetType( "FHV7AI_Simulator.Program" ).GetMethod( "ResolveFromLibs", BindingFlags.NonPublic | BindingFlags.Static );
+		try
+		{
+			Assert.NotNull( resolve.Invoke( null, new object[] { null, new ResolveEventArgs( "simulator.resources, Culture=de-DE" ) } ) );
+		}
+		finally
+		{
+			Directory.Delete( addFiles, true );
+		}
+	}
+
+	[Fact]
 	public void Language_ComesFromTheCommonSetting()
 	{
 		string lang = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "LANG" );
