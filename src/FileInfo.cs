@@ -57,16 +57,13 @@ public class FileInfo : IFileVerInfo
 					if ( 208 <= data.HeaderSize )
 					{
 						// [0] - [63] コントローラー種別
-						byte[] backup = br.ReadBytes( 64 );
-						this.m_controllerType = Encoding.Unicode.GetString( backup ).Trim( '\0' );
+						this.m_controllerType = Encoding.Unicode.GetString( br.ReadBytes( 64 ) ).Trim( '\0' );
 
 						// [64] - [127] コントローラーメジャーバージョン
-						byte[] data2 = br.ReadBytes( 64 );
-						this.m_majorVersion = Encoding.Unicode.GetString( data2 ).Trim( '\0' );
+						this.m_majorVersion = Encoding.Unicode.GetString( br.ReadBytes( 64 ) ).Trim( '\0' );
 
 						// [128] - [191] コントローラーマイナーバージョン
-						byte[] data3 = br.ReadBytes( 64 );
-						this.m_minorVersion = Encoding.Unicode.GetString( data3 ).Trim( '\0' );
+						this.m_minorVersion = Encoding.Unicode.GetString( br.ReadBytes( 64 ) ).Trim( '\0' );
 					}
 				}
 			}
