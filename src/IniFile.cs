@@ -100,13 +100,13 @@ public class IniFile
 	public bool Flush()
 	{
 		bool ret = true;
-		IntPtr proc = IntPtr.Zero;
+		IntPtr handle = IntPtr.Zero;
 
 		try {
-			// Access 2u is GENERIC_WRITE with no sharing. FileMode.Create truncates an existing
+			// Access 2u is FILE_WRITE_DATA with no sharing. FileMode.Create truncates an existing
 			// file. The write-through flag makes each write reach the disk before returning.
-			proc = CreateFile( this.m_filePath, 2u, 0, IntPtr.Zero, FileMode.Create, FILE_FLAG_WRITE_THROUGH, IntPtr.Zero );
-			if ( proc == INVALID_HANDLE_VALUE ) {
+			handle = CreateFile( this.m_filePath, 2u, 0, IntPtr.Zero, FileMode.Create, FILE_FLAG_WRITE_THROUGH, IntPtr.Zero );
+			if ( handle == INVALID_HANDLE_VALUE ) {
 				// Locked, read-only or an unreachable folder: nothing is written.
 				return false;
 			}
@@ -118,7 +118,7 @@ public class IniFile
 			buffer = this.m_encode.GetPreamble();
 			// Writes the encoding's BOM first, so Read can detect the same encoding again.
 			if ( ( buffer != null ) && ( buffer.Length > 0 ) ) {
-				WriteFile( proc, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
+				WriteFile( handle, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
 			}
 
 			foreach ( KeyValuePair<string, Dictionary<string, string>> section in this.m_hash ) {
@@ -129,13 +129,13 @@ public class IniFile
 				// Values are written as stored, so a value containing a line break would split
 				// into extra lines on the next Read.
 				buffer = this.m_encode.GetBytes( line );
-				WriteFile( proc, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
+				WriteFile( handle, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
 
 				foreach ( KeyValuePair<string, string> key in section.Value ) {
 					// キー名＋値出力
 					line   = key.Key + "=" + key.Value + "\r\n";
 					buffer = this.m_encode.GetBytes( line );
-					WriteFile( proc, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
+					WriteFile( handle, buffer, ( uint )buffer.Length, ref wrote, IntPtr.Zero );
 				}
 			}
 		} catch {
@@ -143,8 +143,8 @@ public class IniFile
 			// checked.
 			ret = false;
 		} finally {
-			if ( ( proc != IntPtr.Zero ) && ( proc != INVALID_HANDLE_VALUE ) ) {
-				CloseHandle( proc );
+			if ( ( handle != IntPtr.Zero ) && ( handle != INVALID_HANDLE_VALUE ) ) {
+				CloseHandle( handle );
 			}
 		}
 
