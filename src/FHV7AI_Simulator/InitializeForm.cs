@@ -22,16 +22,16 @@ namespace FHV7AI_Simulator
         public void SetText()
         {
             var langFile = fm.GetLanguageFileName();
-            var cateogory = "UI";
+            var category = "UI";
 
-            lbl_Initialize1.Text = fm.GetMessageString(cateogory, "MSG_lbl_Initialize1", langFile);
-            lbl_Initialize2.Text = fm.GetMessageString(cateogory, "MSG_lbl_Initialize2", langFile);
+            lbl_Initialize1.Text = fm.GetMessageString(category, "MSG_lbl_Initialize1", langFile);
+            lbl_Initialize2.Text = fm.GetMessageString(category, "MSG_lbl_Initialize2", langFile);
 
             //〇初期化後のバックアップ先表示
             var personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             // The label ends with "_" only; UpdateBackupPath overwrites it right after
             // construction with the full suffixed path.
-            lbl_backupPath.Text = fm.GetMessageString(cateogory, "MSG_lbl_BackupPath", langFile) + personalFolder + @"\OMRON FZ" + "_";
+            lbl_backupPath.Text = fm.GetMessageString(category, "MSG_lbl_BackupPath", langFile) + personalFolder + @"\OMRON FZ" + "_";
         }
 
 
@@ -112,7 +112,7 @@ namespace FHV7AI_Simulator
             var personalFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             // Recomputed on every text change so the label always shows the exact folder name that
             // btn_OK_Click will create.
-            lbl_backupPath.Text = fm.GetMessageString(category, "MSG_lbl_BackupPath", langFile) + personalFolder + @"\OMRON FZ_" + txt_fileName.Text; ;
+            lbl_backupPath.Text = fm.GetMessageString(category, "MSG_lbl_BackupPath", langFile) + personalFolder + @"\OMRON FZ_" + txt_fileName.Text;
         }
 
         private void txt_fileName_TextChanged(object sender, EventArgs e)
