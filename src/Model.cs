@@ -46,10 +46,10 @@ public class Model
 			MessageManager.SetLanguage( m_setting.GetString( "Setting", "Launguage", "Japanese" ) );
 
 			this.m_controllerType = m_setting.GetString( "Simulator", "ControllerType", DEF_CONTROLLERTYPE );
-			this.m_simulatorDirecory = m_setting.GetString( "Simulator", "Dir", DEF_SIMDIR );
+			this.m_simulatorDirectory = m_setting.GetString( "Simulator", "Dir", DEF_SIMDIR );
 
 			this.m_installedVersions.Clear();
-			this.m_installedVersions.AddRange( this.GetInstalledSimulatorVersions( this.m_simulatorDirecory ) );
+			this.m_installedVersions.AddRange( this.GetInstalledSimulatorVersions( this.m_simulatorDirectory ) );
 			if ( this.m_installedVersions.Count > 0 )
 			{
 				// The first folder found is selected by default. The saved choice overrides it
@@ -178,5 +178,5 @@ public class Model
 	private SimInfo				 m_selectedVersion;
 	private List<SimInfo>		 m_installedVersions	 = new List<SimInfo>();
 	private string					m_controllerType	 = DEF_CONTROLLERTYPE;
-	private string					m_simulatorDirecory	 = DEF_SIMDIR;
+	private string					m_simulatorDirectory	 = DEF_SIMDIR;
 }
